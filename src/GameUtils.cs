@@ -1,0 +1,17 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public static class GameUtils {
+
+	/// <summary>
+	/// Shuffles the list in place (Fisher-Yates) with the engine's Random.
+	/// </summary>
+	public static void Shuffle<T>(List<T> list) {
+		for ( int i = list.Count - 1; i > 0; i-- ) {
+			int j = Random.Range(0, i + 1);
+			T tmp = list[i];
+			list[i] = list[j];
+			list[j] = tmp;
+		}
+	}
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+
+/// <summary>
+/// A sticky shield. SHIELD_COUNT is how many are live; while any is, enemy dots do not kill the player.
+/// </summary>
+public class StickyShield : MonoBehaviour
+{
+	public static int SHIELD_COUNT = 0;
+
+	//---------------------------------------------------------------------------------------
+	private void OnEnable()
+	{
+		SHIELD_COUNT++;
+	}
+	//---------------------------------------------------------------------------------------
+	private void OnDisable()
+	{
+		SHIELD_COUNT--;
+	}
+}
