@@ -2,8 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// On a camera: TriggerCamBlurOn turns on the blur of every live one (its blurEffect, if set); it
-/// goes off when the game is unpaused.
+/// On a camera: TriggerCamBlurOn turns on the blur of every live one (its blurEffect, if set).
 /// </summary>
 public class BlurTrigger : MonoBehaviour {
 	
@@ -14,30 +13,20 @@ public class BlurTrigger : MonoBehaviour {
 	
 	void OnEnable() {
 		_live.Add(this);
-		Messenger.AddListener("GameUnpaused", BlurOff);
 	}
 	
 	void OnDisable() {
 		_live.Remove(this);
-		Messenger.RemoveListener("GameUnpaused", BlurOff);
 	}
 	
 	public static void TriggerCamBlurOn() {
 		foreach (BlurTrigger trigger in _live) {
 			if (trigger != null) {
-				trigger.SetBlur(true);
+				trigger.blurOn = true;
+				if (trigger.blurEffect != null) {
+					trigger.blurEffect.enabled = true;
+				}
 			}
-		}
-	}
-	
-	void BlurOff() {
-		SetBlur(false);
-	}
-	
-	void SetBlur(bool on) {
-		blurOn = on;
-		if (blurEffect != null) {
-			blurEffect.enabled = on;
 		}
 	}
 }

@@ -33,25 +33,4 @@ public class ObjectPool
             _objects.Add(obj);
         }
     }
-    //---------------------------------------------------------------------------------------
-    /// <summary>
-    /// Takes a pooled object of that name out of the pool, active again and started; null when none.
-    /// </summary>
-    public GameObject GetObject(string name)
-    {
-        // Objects destroyed since (a level load) read as null and are dropped.
-        _objects.RemoveAll(o => o == null);
-        GameObject obj = _objects.Find(o => o.name == name);
-        if( obj == null )
-        {
-            return null;
-        }
-        _objects.Remove(obj);
-        obj.SetActive(true);
-        foreach( IPoolable poolable in obj.GetComponents<IPoolable>() )
-        {
-            poolable.OnStart();
-        }
-        return obj;
-    }
 }

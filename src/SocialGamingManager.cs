@@ -24,14 +24,6 @@ public class SocialGamingManager : MonoBehaviour {
 		LEADERBOARD_BRIMSTONE_PINBALL, LEADERBOARD_BRIMSTONE_PINBALL_HARD
 	};
 	
-	void Start () {
-		if (!Social.localUser.authenticated) {
-			Social.localUser.Authenticate(delegate(bool ok) {
-				Debug.Log("Social sign-in " + (ok ? "succeeded" : "failed"));
-			});
-		}
-	}
-	
 	public ScoreRetriever RetrieveLeaderboard(string leaderboardId) {
 		return new ScoreRetriever(leaderboardId);
 	}

@@ -61,6 +61,7 @@ namespace UnityEngine
 
 		public static void Reset()
 		{
+			foreach (GameObject g in objects.ToArray()) if (g.transform.parent == null) DestroyNow(g);
 			foreach (GameObject g in objects)
 			{
 				g.destroyed = true;
