@@ -17,7 +17,6 @@ public class CodeRedButton : ButtonBase {
 				SocialGamingManager.logEvent("selected_codered", false);		
 			}
 			ScreenManager.instance.AddScreen("UI_AssumeThePosition", nextScreenDelay);
-			SocialGamingManager.logEvent("selected_codered", false);		
 		}
 	}
 	

@@ -1,12 +1,23 @@
 using UnityEngine;
 
 public class MainMenuLogic : MonoBehaviour {
+	MenuItemListener[] _listeners = new MenuItemListener[0];
+	BGToMenuLinker[] _linkers = new BGToMenuLinker[0];
+
 	// Use this for initialization
 	void Start () {
         // Logs one analytics event each time the menu scene starts.
         SocialGamingManager.logEvent("view_MainMenu", false);
         // Their objects start inactive, so their own setup never runs; hook them up from here.
-        foreach (MenuItemListener l in GetComponentsInChildren<MenuItemListener>(true)) l.SetupEvents();
-        foreach (BGToMenuLinker b in GetComponentsInChildren<BGToMenuLinker>(true)) b.SetupEvents();
+        _listeners = GetComponentsInChildren<MenuItemListener>(true);
+        _linkers = GetComponentsInChildren<BGToMenuLinker>(true);
+        foreach (MenuItemListener l in _listeners) l.SetupEvents();
+        foreach (BGToMenuLinker b in _linkers) b.SetupEvents();
+	}
+
+	// Paired with the setup above, so the listeners don't outlive the menu.
+	void OnDestroy () {
+		foreach (MenuItemListener l in _listeners) l.RemoveEvents();
+		foreach (BGToMenuLinker b in _linkers) b.RemoveEvents();
 	}
 }
