@@ -94,6 +94,7 @@ static class Program
 			+ ", ship landed at " + player.transform.position + ", revival target at " + target);
 		Say("score: " + score.score + ", combo: x" + score.currentCombo + ", high score shown: " + score.highscore);
 		Social.LoadAchievements(list => Say("awards unlocked: " + string.Join(", ", list.Where(a => a.completed).Select(a => a.id))));
+		Step(1);
 		int exceptions = EngineHost.Log.Count(l => l.StartsWith("Exception") || l.StartsWith("Error"));
 		Say("errors in the engine log: " + exceptions);
 		return 0;

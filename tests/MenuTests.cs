@@ -165,6 +165,7 @@ public class MenuTests : EngineTest
 		Assert.Null(Shown("UI_HelpScreen"));
 		IAchievement[] got = null;
 		Social.LoadAchievements(a => got = a);
+		Frames(1);
 		Assert.Contains(got, a => a.id == SocialGamingManager.AWARD_SEEK_HELP && a.completed);
 		Object.DestroyImmediate(keeper);
 		help.SendMessage("OnClick");
@@ -190,14 +191,14 @@ public class MenuTests : EngineTest
 		h.model = pinball;
 		h.gameType = GameType.BrimstonePinball;
 		hard.SetActive(true);
-		Frames(1);
+		Frames(2);
 		Assert.Empty(classic.GetInGameLeaderboardList());
 		old.SendMessage("OnClick");
 		hard.SendMessage("OnClick");
 		Assert.True(Preferences.IsClassicOldSchool() && Preferences.IsPinballHardMode());
+		Frames(1);
 		Assert.Equal(777, classic.GetInGameLeaderboardList()[0].score);
 		Assert.Equal(888, pinball.GetInGameLeaderboardList()[0].score);
-		Frames(1);
 		Assert.NotNull(Shown("UI_OldSchool"));
 		old.SendMessage("OnClick");
 		Frames(1);

@@ -32,7 +32,7 @@ public class MetaTests : EngineTest
 		view.rungLabels = Labels(board, 2);
 		view.scoreLabels = Labels(board, 2);
 		board.SetActive(true);
-		Frames(1);
+		Frames(2);
 		Assert.True(list.activeSelf);
 		Assert.False(helper.gameObject.activeSelf);
 		Assert.Equal("[FFCB1C]1. [FFFFFF]LocalPlayer", view.rungLabels[0].text);
@@ -40,15 +40,50 @@ public class MetaTests : EngineTest
 		Assert.Equal("", view.rungLabels[1].text);
 	}
 
+	// The engine's frame: physics moves a body before FreezePosition/FreezeRotation hold it in LateUpdate,
+	// and the service's answers come on a later frame, once every board that started has its list.
+	[Fact]
+	public void HeldBodiesStayPutAndBoardsStartedTogetherShowTheirOwnScores()
+	{
+		GameObject held = Make("Held");
+		held.transform.position = new Vector3(-3, 2, 0);
+		Rigidbody body = held.AddComponent<Rigidbody>();
+		body.velocity = new Vector3(2, 0, 0);
+		body.angularVelocity = new Vector3(0, 0, 3);
+		held.AddComponent<FreezePosition>();
+		held.AddComponent<FreezeRotation>();
+		Make("SGM", "socialGamingManager").AddComponent<SocialGamingManager>();
+		GameType[] modes = { GameType.Classic, GameType.CodeRed, GameType.BrimstonePinball };
+		string[] boards = { SocialGamingManager.LEADERBOARD_CLASSIC, SocialGamingManager.LEADERBOARD_CODERED, SocialGamingManager.LEADERBOARD_BRIMSTONE_PINBALL };
+		List<LeaderboardView> views = new List<LeaderboardView>();
+		for (int i = 0; i < 3; i++)
+		{
+			Social.ReportScore(100 * (i + 1), boards[i], null);
+			GameObject board = Make(modes[i] + "Board");
+			board.SetActive(false);
+			board.AddComponent<LeaderboardModel>().gameTypeLeaderboard = modes[i];
+			LeaderboardView view = board.AddComponent<LeaderboardView>();
+			view.rungLabels = Labels(board, 1);
+			view.scoreLabels = Labels(board, 1);
+			views.Add(view);
+		}
+		foreach (LeaderboardView view in views) view.gameObject.SetActive(true);
+		Frames(2);
+		Assert.True(held.transform.position == new Vector3(-3, 2, 0) && held.transform.rotation == Quaternion.identity);
+		Assert.Equal(new[] { "100", "200", "300" }, views.Select(v => v.scoreLabels[0].text));
+		Assert.DoesNotContain(EngineHost.Log, line => line.StartsWith("Exception"));
+	}
+
 	[Fact]
 	public void NextHigherScoreIsTheEntryAboveTheLocalPlayer()
 	{
 		Make("SGM", "socialGamingManager").AddComponent<SocialGamingManager>();
 		LeaderboardModel model = MenuTests.Board(GameType.Classic);
-		Frames(1);
+		Frames(2);
 		Assert.Null(model.GetNextHighestScoreToLocalPlayer());
 		Social.ReportScore(50, SocialGamingManager.LEADERBOARD_CLASSIC, null);
 		model.ReloadData();
+		Frames(1);
 		Assert.Equal(50, model.GetNextHighestScoreToLocalPlayer().score);
 		Application.platform = RuntimePlatform.OSXEditor;
 		model.ReloadData();

@@ -20,7 +20,7 @@ public class PinballTests : EngineTest
 
 	static string[] Links() { return ComboMonitor.Instance.Links.Select(l => l.name).ToArray(); }
 
-	static bool Award(AwardType a) { return EngineHost.Log.Contains("Award unlocked: " + a); }
+	static bool Award(AwardType a) { Frames(1); return EngineHost.Log.Contains("Award unlocked: " + a); }
 
 	static GameObject Child(GameObject parent, string name)
 	{

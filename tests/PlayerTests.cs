@@ -155,9 +155,12 @@ public class PlayerTests : EngineTest
 		Assert.Equal(5000, Object.FindObjectOfType<ScoreData>().score);
 		Assert.Equal(at, GameObject.Find("death(Clone)").transform.position);
 		long reported = 0;
+		IAchievement[] awards = null;
 		Social.LoadScores(SocialGamingManager.LEADERBOARD_CLASSIC, s => reported = s[0].value);
+		Social.LoadAchievements(a => awards = a);
+		Frames(1);
 		Assert.Equal(5000, reported);
-		Social.LoadAchievements(a => Assert.Contains(a, x => x.id == "ThirtyPercentBullseye" && x.completed));
+		Assert.Contains(awards, x => x.id == "ThirtyPercentBullseye" && x.completed);
 	}
 
 	[Theory]

@@ -24,6 +24,7 @@ public class ScoreTests : EngineTest
 	{
 		string[] ids = null;
 		Social.LoadAchievements(a => ids = a.Where(x => x.completed).Select(x => x.id).ToArray());
+		Frames(1);
 		return ids;
 	}
 
@@ -74,6 +75,7 @@ public class ScoreTests : EngineTest
 		Assert.Equal(1001040, final);
 		long reported = 0;
 		Social.LoadScores(SocialGamingManager.LEADERBOARD_CLASSIC, s => reported = s[0].value);
+		Frames(1);
 		Assert.Equal(1001040, reported);
 		Assert.Subset(new HashSet<string>(Unlocked()), new HashSet<string> { "MortScoreOneMil", "HoardScoreSevenFigures", "DamnshamefulScoreThreshhold" });
 	}

@@ -20,6 +20,7 @@ namespace UnityEngine
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<Invocation> invokes = new List<Invocation>();
 		internal static readonly List<KeyValuePair<Object, float>> pendingDestroys = new List<KeyValuePair<Object, float>>();
+		internal static readonly List<Action> nextFrame = new List<Action>();
 		static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
 		static readonly Dictionary<string, Object> prefabs = new Dictionary<string, Object>();
 		const float Eps = 1e-4f;
@@ -39,23 +40,38 @@ namespace UnityEngine
 		{
 			Time.Advance(deltaTime);
 			RunInvokes();
+			RunNextFrame();
 			List<Component> live = LiveComponents();
 			foreach (Component c in live) if (c.running && !c.started && !c.destroyed) { c.started = true; Call(c, "Start"); }
-			foreach (string m in new[] { "FixedUpdate", "Update", "LateUpdate" })
-				foreach (Component c in live) if (c.running && c.started && !c.destroyed) Call(c, m);
-			foreach (Component c in LiveComponents())
-			{
-				IEngineTicked t = c as IEngineTicked;
-				if (t == null || !c.running || c.destroyed) continue;
-				try { t.EngineTick(Time.deltaTime, deltaTime); }
-				catch (Exception e) { Debug.LogException(e); }
-			}
+			// The engine's frame: FixedUpdate, the physics step, Update, animation, LateUpdate, then the rest.
+			CallAll(live, "FixedUpdate");
+			Tick(deltaTime, c => c is Rigidbody);
+			CallAll(live, "Update");
+			Tick(deltaTime, c => c is Animation);
+			CallAll(live, "LateUpdate");
+			Tick(deltaTime, c => !(c is Rigidbody || c is Animation));
 			for (int round = 0; round < 100; round++)
 			{
 				List<KeyValuePair<Object, float>> due = pendingDestroys.FindAll(d => d.Value <= Time.time + Eps);
 				if (due.Count == 0) break;
 				pendingDestroys.RemoveAll(d => d.Value <= Time.time + Eps);
 				foreach (KeyValuePair<Object, float> d in due) DestroyNow(d.Key);
+			}
+		}
+
+		static void CallAll(List<Component> live, string method)
+		{
+			foreach (Component c in live) if (c.running && c.started && !c.destroyed) Call(c, method);
+		}
+
+		static void Tick(float deltaTime, Func<Component, bool> phase)
+		{
+			foreach (Component c in LiveComponents())
+			{
+				IEngineTicked t = c as IEngineTicked;
+				if (t == null || !phase(c) || !c.running || c.destroyed) continue;
+				try { t.EngineTick(Time.deltaTime, deltaTime); }
+				catch (Exception e) { Debug.LogException(e); }
 			}
 		}
 
@@ -70,6 +86,7 @@ namespace UnityEngine
 			objects.Clear();
 			invokes.Clear();
 			pendingDestroys.Clear();
+			nextFrame.Clear();
 			scenes.Clear();
 			prefabs.Clear();
 			Log.Clear();
@@ -196,6 +213,18 @@ namespace UnityEngine
 				if (i.target.destroyed) { invokes.Remove(i); continue; }
 				if (i.rate > 0) i.due += i.rate; else invokes.Remove(i);
 				if (!Call(i.target, i.method)) Debug.LogError("Trying to Invoke method: " + i.target.GetType().Name + "." + i.method + " couldn't be called.");
+			}
+		}
+
+		// Runs what was queued for this frame (a remote service's answers); what these queue waits for the next one.
+		static void RunNextFrame()
+		{
+			Action[] due = nextFrame.ToArray();
+			nextFrame.Clear();
+			foreach (Action a in due)
+			{
+				try { a(); }
+				catch (Exception e) { Debug.LogException(e); }
 			}
 		}
 
