@@ -44,7 +44,7 @@ public class DLCPurchaseListener : MonoBehaviour
 	/// </summary>
 	void HandleonTransactionsRestored (bool obj)
 	{
-		GameStartUp.LoadLevel("MainMenu");
+		GameStartUp.LoadLevel("UI_MainMenu");
 	}
 
 	void HandleonPurchaseRefunded (PurchasableItem obj)

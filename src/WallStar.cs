@@ -19,8 +19,8 @@ public class WallStar : MonoBehaviour {
 		float t = flightTime > 0 ? Mathf.Clamp01(_elapsed / flightTime) : 1f;
 		transform.position = Vector3.Lerp(startPos, endPos, t);
 		if ( t >= 1f ) {
-			// Removed first (at the frame's end), so the star lights up once whatever the monitor does.
-			Destroy(this);
+			// Its object is removed first (at the frame's end), so the star lights up once whatever the monitor does.
+			Destroy(gameObject);
 			if ( monitor != null ) {
 				monitor.LightUpStarHelper(starObject, starsLit);
 			}

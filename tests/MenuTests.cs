@@ -25,9 +25,11 @@ public class MenuTests : EngineTest
 	internal static bool Logged(string evt) { return EngineHost.Log.Contains("Analytics event: " + evt); }
 
 	// The menu scene: MainMenuLogic, the carousel (UICenterOnChildCircle) with its emitter, and the background fader.
+	// Built inactive: it wakes once its items are in, and before the rest of the scene.
 	internal static GameObject Menu()
 	{
 		GameObject menu = Make("Menu");
+		menu.SetActive(false);
 		menu.AddComponent<MainMenuLogic>();
 		menu.AddComponent<BGFader>().entries = new BGFader.BGEntry[0];
 		UICenterOnChildCircle grid = Child(menu, "Grid").AddComponent<UICenterOnChildCircle>();
@@ -38,7 +40,7 @@ public class MenuTests : EngineTest
 	// A carousel item with its jewel, its panel and background link (inactive, set up by MainMenuLogic) and its background.
 	internal static GameObject Item(GameObject menu, string name, float x, GameType mode, bool dim)
 	{
-		UICenterOnChildCircle grid = menu.GetComponentInChildren<UICenterOnChildCircle>();
+		UICenterOnChildCircle grid = menu.GetComponentsInChildren<UICenterOnChildCircle>(true)[0];
 		GameObject item = Child(grid.gameObject, name, x);
 		MenuItemFocuser focuser = item.AddComponent<MenuItemFocuser>();
 		focuser.childManager = grid;
@@ -72,6 +74,7 @@ public class MenuTests : EngineTest
 		GameObject menu = Menu();
 		GameObject classic = Item(menu, "Classic", 0, GameType.Classic, false);
 		GameObject codeRed = Item(menu, "CodeRed", 300, GameType.CodeRed, true);
+		menu.SetActive(true);
 		Frames(12);
 		Assert.True(Open("Classic") && !Open("CodeRed"));
 		Assert.Equal(Color.black, Tint("CodeRed"));

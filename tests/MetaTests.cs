@@ -118,6 +118,7 @@ public class MetaTests : EngineTest
 		locker.itemID = DLC;
 		locker.destroyOnUnlocked = new List<GameObject> { lockSymbol, blade };
 		locker.enableOnUnlocked = new List<MenuItemListener> { panel };
+		menu.SetActive(true);
 		store.SetActive(true);
 		Make("Play").AddComponent<BrimstonePinballButton>();
 		Make("Restore").AddComponent<RestorePurchaseButton>();
@@ -127,8 +128,8 @@ public class MetaTests : EngineTest
 
 	void LoadStoreMenu()
 	{
-		EngineHost.RegisterScene("MainMenu", () => { loads++; StoreMenu(); });
-		Application.LoadLevel("MainMenu");
+		EngineHost.RegisterScene("UI_MainMenu", () => { loads++; StoreMenu(); });
+		Application.LoadLevel("UI_MainMenu");
 		Frames(1);
 	}
 
@@ -170,6 +171,7 @@ public class MetaTests : EngineTest
 		CentreBrimstone();
 		Assert.NotNull(GameObject.Find("BrimstonePanel"));
 		Assert.Null(GameObject.Find("Upsell"));
+		Assert.DoesNotContain(EngineHost.Log, line => line.StartsWith("Error"));
 	}
 
 	[Fact]

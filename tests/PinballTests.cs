@@ -278,6 +278,7 @@ public class PinballTests : EngineTest
 		Assert.Equal(500 + (200 + 200 + 1000) * 2 + 200 * 3, score.score);
 		Assert.True(stars.orderedStarList[0].activeSelf && stars.orderedStarList[0].animation.IsPlaying("BSPB_BgStarGlow"));
 		Assert.False(stars.orderedStarList[1].activeSelf);
+		Assert.Null(GameObject.Find("WallStar(Clone)"));
 	}
 
 	[Fact]
