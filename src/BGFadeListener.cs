@@ -61,10 +61,13 @@ public class BGFadeListener : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Deactivates only after the 0.5 s fade finishes. FadeIn reactivates the object.
+	/// Deactivates only after the 0.5 s fade finishes, unless a FadeIn came in the meantime.
+	/// FadeIn reactivates the object.
 	/// </summary>
 	void FinishedFadeOut(AbstractGoTween tween) {
-		this.gameObject.SetActive(false);	
+		if (_visible == false) {
+			this.gameObject.SetActive(false);	
+		}
 	}
 	
 	void ChangeChildrenColors() {

@@ -25,8 +25,10 @@ public class FreezeFrameScript : MonoBehaviour
         {
             // Guards against a second unfreeze, which would unbalance Freezer's counter.
             triggered = true;
-            TimeManager.timeScale = 1.0f;
             Freezer.UnfreezeAll();
+            // An overlapping freeze frame still running keeps the game time stopped.
+            if (!Freezer.IsFrozen)
+                TimeManager.timeScale = 1.0f;
             this.enabled = false;
         }
     }

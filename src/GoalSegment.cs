@@ -57,6 +57,8 @@ public class GoalSegment : MonoBehaviour {
 
 	void OnEnable () {
 		_wallHits = 0;
+		// A goal lit again before its outro ended keeps its dependents.
+		CancelInvoke("DisableDependents");
 		foreach( GameObject go in dependentObjects){
 			go.SetActive(true);
 		}

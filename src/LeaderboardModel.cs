@@ -91,6 +91,8 @@ public class LeaderboardModel : MonoBehaviour {
             SocialGamingManager sgm = manager.GetComponent<SocialGamingManager>();
 			
 			if (sgm != null) {
+				// A retrieval still in progress is dropped, so only the newest answer lands.
+				OnDisable();
 				_retriever = sgm.RetrieveLeaderboard(GetLeaderboardID(gameTypeLeaderboard));
 				_retriever.scoresLoaded += OnGCScoresLoaded;
 				_retriever.LoadScores();

@@ -14,11 +14,13 @@ public class MenuItemListener : MonoBehaviour {
 	
 	/// <summary>
 	/// Shows and transitions in when its item is centered and not DLC-locked. Otherwise it
-	/// transitions out and disables after 0.25 s, so the out animation can play. RequireReceiver
-	/// expects a handler among its children.
+	/// transitions out and disables after 0.25 s, so the out animation can play; centred again
+	/// before then, it cancels the disable and transitions in. RequireReceiver expects a handler
+	/// among its children.
 	/// </summary>
 	void OnItemChange(GameObject newlyActiveObject) {
-		if (newlyActiveObject == targetItem && this.gameObject.activeInHierarchy == false && dlcLocked == false) {
+		if (newlyActiveObject == targetItem && (this.gameObject.activeInHierarchy == false || IsInvoking("DisableFromScroll")) && dlcLocked == false) {
+			CancelInvoke("DisableFromScroll");
 			this.gameObject.SetActive(true);
 			this.gameObject.BroadcastMessage("TransitionIn", SendMessageOptions.RequireReceiver);
 		}

@@ -25,14 +25,23 @@ public class PlayerColorTrigger : MonoBehaviour
         defaultColor = controller.defaultColor;
 	}
 
+    void OnEnable()
+    {
+        // Start registers the first time; a re-enable registers again here.
+        if (controller != null)
+            controller.AddColorTrigger(this);
+    }
+
     void OnDestroy()
     {
-        controller.RemoveColorTrigger(this);
+        if (controller != null)
+            controller.RemoveColorTrigger(this);
     }
 
     void OnDisable()
     {
-        controller.RemoveColorTrigger(this);
+        if (controller != null)
+            controller.RemoveColorTrigger(this);
     }
 
 	void Update () 

@@ -147,9 +147,9 @@ public class PlayerControl : MonoBehaviour
         }
         else if (playerState == PlayerState.Crashing)
         {
-            // With revival on and no boss alive, the crash is steerable towards the revival
-            // target. Otherwise the ship only waits out crashTimeLeft.
-            if(revivalEnabled == true && BossSpawnHandler.BOSS_COUNT == 0)
+            // With revival on, no boss alive and a revival target made at the crash, the crash is
+            // steerable towards that target. Otherwise the ship only waits out crashTimeLeft.
+            if(revivalEnabled == true && BossSpawnHandler.BOSS_COUNT == 0 && _endGameTarget != null)
             {
                 UpdateCrashingMovement();
                 BounceMovement();
@@ -506,6 +506,7 @@ public class PlayerControl : MonoBehaviour
             // delay is 1 s against a boss, otherwise 0.3 s.
             crashTimeLeft = 1.0f;
             playerState = PlayerState.Crashing;
+            _endGameTarget = null;
             FreezeFrameScript.FreezeGame(1.0f);
 
             if (BossSpawnHandler.BOSS_COUNT > 0)

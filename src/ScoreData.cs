@@ -45,10 +45,6 @@ public class ScoreData : MonoBehaviour {
 		highscore = PlayerPrefs.GetInt("highscore" + leaderboardToSubmitTo);
 		// search game environemnt to find leaderboard model attached to it.
 		_model = gameObject.GetComponent<LeaderboardModel>();
-
-		// Registered in Awake rather than OnEnable, so a disable then re-enable leaves this
-		// listener removed.
-		Messenger<LeaderboardModel>.AddListener("onFinishedLoadingLeaderboard", OnLeaderboardLoaded);
 	}
 	
 	// Use this for initialization
@@ -72,6 +68,7 @@ public class ScoreData : MonoBehaviour {
 		Messenger<int>.AddListener("scoredata_addCombo", AddToCombo); 
 		Messenger.AddListener("PlayerRevived", OnPlayerRevive);
 		Messenger.AddListener("PlayerCrashedAndBurned", OnCrashNBurn);
+		Messenger<LeaderboardModel>.AddListener("onFinishedLoadingLeaderboard", OnLeaderboardLoaded);
 	}
 
 	void OnDisable() {

@@ -200,7 +200,8 @@ public class ScreenManager : MonoBehaviour
 			_gameObjects.Remove (go);
 		}
 		
-		_currentZOrder = 0;
+		// The next screen goes one step in front of the kept one.
+		_currentZOrder = _gameObjects.Count > 0 ? screen.transform.position.z + _zDirection : 0;
 	}
 	
 	public void PopScreen()

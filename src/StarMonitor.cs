@@ -78,8 +78,8 @@ public class StarMonitor : MonoBehaviour {
 		int toBeLit = (int)(orderedStarList.Count * percent);
 		
 		
-		// If toBeLit drops below litStars, the count passed on is negative and GetRange throws.
-		if(toBeLit != litStars){
+		// Only a rise lights stars; if toBeLit drops below litStars, the lit stars stay lit.
+		if(toBeLit > litStars){
 			LightUpNewStars(toBeLit-litStars, wallPos);
 		
 			litStars = toBeLit;

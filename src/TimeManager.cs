@@ -53,8 +53,10 @@ public class TimeManager
     private void _Pause()
     {
         // The scale before pausing is kept, so a 0.5 slow-motion scale comes back as 0.5;
-        // Time.timeScale returns to 1 regardless.
-        _pausedTimeScale = _gameTimeScale;
+        // Time.timeScale returns to 1 regardless. A second Pause before Unpause keeps the first
+        // one's scale.
+        if (Time.timeScale > 0.0f)
+            _pausedTimeScale = _gameTimeScale;
         _gameTimeScale = 0.0f;
         Time.timeScale = 0.0f;
     }

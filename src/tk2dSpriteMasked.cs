@@ -172,10 +172,10 @@ public class tk2dSpriteMasked : tk2dBaseSprite {
 	protected void UpdateVerticesImpl() {
 		var sprite = collectionInst.spriteDefinitions[spriteId];
 		
-		if (sprite.normals.Length != meshNormals.Length) {
+		if ((sprite.normals != null ? sprite.normals.Length : 0) != meshNormals.Length) {
 			meshNormals = (sprite.normals != null && sprite.normals.Length > 0) ? new Vector3[sprite.normals.Length] : new Vector3[0];
 		}
-		if (sprite.tangents.Length != meshTangents.Length) {
+		if ((sprite.tangents != null ? sprite.tangents.Length : 0) != meshTangents.Length) {
 			meshTangents = (sprite.tangents != null && sprite.tangents.Length > 0) ? new Vector4[sprite.tangents.Length] : new Vector4[0];
 		}
 		

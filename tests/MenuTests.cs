@@ -90,6 +90,13 @@ public class MenuTests : EngineTest
 		Frames(12);
 		Assert.True(Open("Classic") && !Open("CodeRed"));
 		Assert.Equal(1f, Alpha("Classic"));
+		// Away and back before the panel's and the background's out transitions end: both stay.
+		codeRed.SendMessage("OnClick");
+		Frames(2);
+		classic.SendMessage("OnClick");
+		Frames(12);
+		Assert.True(Open("Classic") && !Open("CodeRed"));
+		Assert.Equal(1f, Alpha("Classic"));
 		// A panel set up after the change hears the item again when asked.
 		GameObject late = Child(menu, "LatePanel");
 		late.SetActive(false);

@@ -339,7 +339,7 @@ public class MetaTests : EngineTest
 		ScreenManager.instance.RemoveAllScreensExcept(b.gameObject);
 		Assert.True(a == null && c == null && b != null);
 		GameScreen d = Add("Full");
-		Assert.Equal(0f, Z(d));
+		Assert.Equal(-1f, Z(d));
 		ScreenManager.instance.RemoveAllScreens(true);
 		Assert.True(d.IsExiting);
 		Frames(2);

@@ -279,6 +279,12 @@ public class PinballTests : EngineTest
 		Assert.True(stars.orderedStarList[0].activeSelf && stars.orderedStarList[0].animation.IsPlaying("BSPB_BgStarGlow"));
 		Assert.False(stars.orderedStarList[1].activeSelf);
 		Assert.Null(GameObject.Find("WallStar(Clone)"));
+		// Goal counts drop back: the lit star stays; the next rise lights the next star.
+		Messenger<int, int, Vector3>.Invoke("hitGoalTrigger", 0, 2, ball.transform.position);
+		Messenger<int, int, Vector3>.Invoke("hitGoalTrigger", 2, 2, ball.transform.position);
+		Frames(3, 0.25f);
+		Assert.DoesNotContain(EngineHost.Log, line => line.StartsWith("Exception"));
+		Assert.True(stars.orderedStarList[0].activeSelf && stars.orderedStarList[1].activeSelf);
 	}
 
 	[Fact]
@@ -299,6 +305,13 @@ public class PinballTests : EngineTest
 		Messenger.Invoke("SuperBallEnded");
 		Frames(1, 0.25f);
 		Lit(goals);
+		// Two of three lit: the goal lit again at the next swap keeps its tiles.
+		goals.goals.Add(Goal("GoalC"));
+		goals.minGoals = 2;
+		goals.maxGoals = 3;
+		Frames(11, 0.25f);
+		Assert.Equal(2, goals.goals.Count(g => g.activeSelf));
+		Assert.All(goals.goals.Where(g => g.activeSelf), g => Assert.True(g.GetComponent<GoalSegment>().dependentObjects[0].activeSelf));
 	}
 
 	[Fact]

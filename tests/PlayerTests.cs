@@ -175,6 +175,8 @@ public class PlayerTests : EngineTest
 		if (boss) enemy.AddComponent<BossSpawnHandler>();
 		Frames(1);
 		enemy.SendMessage("OnTriggerEnter", pc.collider);
+		// The boss goes during the delay: no target was made, so the delay still ends the game.
+		if (boss) Object.Destroy(enemy);
 		Assert.Null(Object.FindObjectOfType<RevivalTarget>());
 		Assert.Equal(!boss, Flow().playerCrashed);
 		Assert.Contains(boss ? "Analytics event: die_to_boss" : "Analytics event: die_to_dots", EngineHost.Log);

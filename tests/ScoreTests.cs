@@ -190,6 +190,7 @@ public class ScoreTests : EngineTest
 		TimeManager.timeScale = 0.5f;
 		Assert.Equal(0.95f, TimeManager.instance.GetGeometricScalar(0.9f), 4);
 		TimeManager.Pause();
+		TimeManager.Pause();
 		Frames(1);
 		Assert.Equal(0f, TimeManager.deltaTime);
 		Assert.Equal(1f, TimeManager.instance.GetGeometricScalar(0.9f), 4);
