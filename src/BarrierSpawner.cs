@@ -15,7 +15,7 @@ public class BarrierSpawner : MonoBehaviour {
 
 	private float delayLeft;
 	private float intervalLeft;
-	private int enemiesSpawned;
+	private int enemiesLeft;
 	private int currentGate;
 	
 	// Use this for initialization
@@ -24,7 +24,7 @@ public class BarrierSpawner : MonoBehaviour {
 		delayLeft = delay;
 		intervalLeft = 0;
 		// Starts with the first gate's count; gates must not be empty.
-		enemiesSpawned = gates[currentGate].enemiesPerGate;
+		enemiesLeft = gates[currentGate].enemiesPerGate;
 	}
 	
 	// Update is called once per frame
@@ -80,15 +80,15 @@ public class BarrierSpawner : MonoBehaviour {
 	
 	void UpdateGating()
 	{
-		enemiesSpawned--;
+		enemiesLeft--;
 		
 		// Goes below zero, so each gate spawns enemiesPerGate plus one baddies; the last gate
 		// repeats forever.
-		if ( enemiesSpawned < 0 ) {
+		if ( enemiesLeft < 0 ) {
 			currentGate++;
 			currentGate = Mathf.Clamp(currentGate, 0, gates.Count - 1);
 			
-			enemiesSpawned = gates[currentGate].enemiesPerGate;
+			enemiesLeft = gates[currentGate].enemiesPerGate;
 			
 		}
 	}

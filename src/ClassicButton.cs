@@ -6,8 +6,8 @@ public class ClassicButton : ButtonBase {
 	    if (IsLit()) {
 		 	// Until tutcomplete is nonzero, Classic opens the tutorial whatever the old-school
 		 	// setting. The logged event still follows that setting.
-		 	int isTut = PlayerPrefs.GetInt("tutcomplete", 0);
-		 	if (isTut == 0) {
+		 	int tutComplete = PlayerPrefs.GetInt("tutcomplete", 0);
+		 	if (tutComplete == 0) {
 				UIState.Instance.LevelToLoad = "Tutorial";
 		 	}
 		 	else {

@@ -68,7 +68,7 @@ public class PainChainComboMonitor : MonoBehaviour {
 		CancelCombo();
 	}
 	
-	void HitGoal(int i, int j, Vector3 wallPos){
+	void HitGoal(int newAmount, int maxAmount, Vector3 wallPos){
 		CancelCombo();	
 	}
 	

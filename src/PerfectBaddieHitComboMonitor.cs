@@ -90,7 +90,7 @@ public class PerfectBaddieHitComboMonitor : MonoBehaviour {
 		CancelCombo();
 	}
 	
-	void HitGoal(int i, int j, Vector3 wallPos){
+	void HitGoal(int newAmount, int maxAmount, Vector3 wallPos){
 		CancelCombo();	
 	}
 	

@@ -16,7 +16,7 @@ public class PlayerColorControl : MonoBehaviour
     public Color currentColor;
 
     private List<PlayerColorTrigger> colorTriggers;
-    private Material _coreColor;
+    private Material _coreMaterial;
 	
 	void Start () 
     {
@@ -24,8 +24,8 @@ public class PlayerColorControl : MonoBehaviour
 
         // Reading materials gives this renderer its own material instance, so the tint does not
         // change other objects sharing it.
-        _coreColor = mesh.materials[0];
-        _coreColor.SetColor("_Color", defaultColor);
+        _coreMaterial = mesh.materials[0];
+        _coreMaterial.SetColor("_Color", defaultColor);
 	}
 
 
@@ -54,6 +54,6 @@ public class PlayerColorControl : MonoBehaviour
     public void SetColor(Color c)
     {
         currentColor = c;
-        _coreColor.SetColor("_Color", currentColor);
+        _coreMaterial.SetColor("_Color", currentColor);
     }
 }

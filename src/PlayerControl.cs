@@ -284,9 +284,9 @@ public class PlayerControl : MonoBehaviour
         acceleration.x = -Input.acceleration.y;
         acceleration.y = Input.acceleration.x;
         Quaternion inputQuaternion = new Quaternion(acceleration.x, acceleration.y, acceleration.z, 0.0f);
-        Quaternion y = inputQuaternion * _axis;
+        Quaternion worldTilt = inputQuaternion * _axis;
 
-        Vector3 currentDir = new Vector3(y.x, y.y, y.z);
+        Vector3 currentDir = new Vector3(worldTilt.x, worldTilt.y, worldTilt.z);
         Vector3 normalDir = new Vector3(0, 0, -1);
         // Drops the component along -Z, leaving only the tilt within the play plane.
         Vector3 planarComponent = currentDir - normalDir * Vector3.Dot(currentDir, normalDir);
@@ -436,9 +436,9 @@ public class PlayerControl : MonoBehaviour
         acceleration.x = -Input.acceleration.y;
         acceleration.y = Input.acceleration.x;
         Quaternion inputQuaternion = new Quaternion(acceleration.x, acceleration.y, acceleration.z, 0.0f);
-        Quaternion y = inputQuaternion * _axis;
+        Quaternion worldTilt = inputQuaternion * _axis;
 
-        Vector3 currentDir = new Vector3(y.x, y.y, y.z);
+        Vector3 currentDir = new Vector3(worldTilt.x, worldTilt.y, worldTilt.z);
         Vector3 normalDir = new Vector3(0, 0, -1);
         Vector3 planarComponent = currentDir - normalDir * Vector3.Dot(currentDir, normalDir);
 

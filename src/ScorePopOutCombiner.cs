@@ -43,11 +43,11 @@ public class ScorePopOutCombiner : MonoBehaviour {
 	void CombineScores(){
 		// The test uses twice the radius as the distance limit: a radius of 1 merges pop-ups up to
 		// 2 units apart, compared squared as 4.
-		float totRad = combineRadius*2 * combineRadius*2;
+		float maxDistanceSquared = combineRadius*2 * combineRadius*2;
 		
 		// Any enabled combiner can match, including older ones; this one is excluded so it never
 		// destroys itself.
-		List<ScorePopOutCombiner> combinables = _combiners.FindAll(x => {return x.SquaredDistanceTo(_trans.position) <= totRad && x != this;});
+		List<ScorePopOutCombiner> combinables = _combiners.FindAll(x => {return x.SquaredDistanceTo(_trans.position) <= maxDistanceSquared && x != this;});
 	
 		if(combinables.Count == 0){
 			return;

@@ -86,8 +86,8 @@ public class ScreenManager : MonoBehaviour
 		// delay ends.
 		if(delay > 0 && go != null)
 		{
-			ScreenScheduler remove = new ScreenScheduler(go, delay);
-			_delayOnAdd.Add (remove);
+			ScreenScheduler scheduler = new ScreenScheduler(go, delay);
+			_delayOnAdd.Add (scheduler);
 		}
 		
 		return go;

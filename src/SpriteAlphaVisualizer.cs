@@ -27,15 +27,15 @@ public class SpriteAlphaVisualizer : MonoBehaviour {
 	void Update () {
 		Color newColor = _sprite.color;
 		
-		float newAlpha = _voice.CurrentValue;
+		float voiceLevel = _voice.CurrentValue;
 		
-		newColor.a = Mathf.Clamp(newAlpha*alphaDampener, 0, maxAlpha);
+		newColor.a = Mathf.Clamp(voiceLevel*alphaDampener, 0, maxAlpha);
 		
 		// The alpha changes only on a jump of at least changeThreshold, so small wobbles in the
 		// level leave it unchanged.
-		if(Mathf.Abs(newAlpha - _lastVal) >= changeThreshold){
+		if(Mathf.Abs(voiceLevel - _lastVal) >= changeThreshold){
 			_sprite.color = newColor;
-			_lastVal = newAlpha;
+			_lastVal = voiceLevel;
 		}
 			
 	}

@@ -75,7 +75,7 @@ public class TimeManager
     public float GetGeometricScalar(float val)
     {
         // With val 0.9: full speed gives 0.9, combined scale 0 gives 1, scale 0.5 gives 0.95.
-        float newTime = (Time.timeScale * timeScale);
-        return val + ( 1 - val ) * (1 - newTime);
+        float combinedScale = (Time.timeScale * timeScale);
+        return val + ( 1 - val ) * (1 - combinedScale);
     }
 }

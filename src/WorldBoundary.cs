@@ -30,17 +30,17 @@ public class WorldBoundary : MonoBehaviour {
 
     void OnDrawGizmos()
     {
-        float halfHeight = orthoSize * 2.0f;
-        float halfWidth = halfHeight * 1.7777778f * mapWidth;
-        halfHeight *= mapHeight;
+        float height = orthoSize * 2.0f;
+        float width = height * 1.7777778f * mapWidth;
+        height *= mapHeight;
 
         // Drawn through the object's transform, while the bounds properties use origin alone and
         // ignore it.
-        Vector3 pos = origin + new Vector3(halfWidth, -topLetterBoxCutOff - halfHeight, 0) * 0.5f;
+        Vector3 pos = origin + new Vector3(width, -topLetterBoxCutOff - height, 0) * 0.5f;
         Color oldColor = Gizmos.color;
         Gizmos.color = Color.red;
         Gizmos.matrix = gameObject.transform.localToWorldMatrix;
-        Gizmos.DrawWireCube(pos, new Vector3(halfWidth, halfHeight - topLetterBoxCutOff, 1));
+        Gizmos.DrawWireCube(pos, new Vector3(width, height - topLetterBoxCutOff, 1));
         Gizmos.color = oldColor;
     }
     //---------------------------------------------------------------------------------------
