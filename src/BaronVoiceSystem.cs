@@ -84,8 +84,7 @@ public class BaronVoiceSystem : MonoBehaviour {
 		//set up local settings
 		_source = GetComponent<AudioSource>();
 		// Volume is read once here; later settings changes do not reach this source.
-		float sfxVol = AudioVolumeSetup.GetSFXVolume();
-		_source.volume = sfxVol;
+		_source.volume = AudioVolumeSetup.GetSFXVolume();
 
 	}
 	

@@ -97,8 +97,7 @@ public class DLCPurchaseListener : MonoBehaviour
 				// Needs an AudioSource on this object when an unlock clip is set.
 				AudioSource source = this.gameObject.audio;
 				source.clip = data.unlockSoundClip;
-				float vol = AudioVolumeSetup.GetSFXVolume();
-				source.volume = vol;
+				source.volume = AudioVolumeSetup.GetSFXVolume();
 				source.Play();
 				
 			}

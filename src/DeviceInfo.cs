@@ -45,10 +45,7 @@ public class DeviceInfo {
 	
 	public static float AspectRatio{
 		get{
-			float aspect = (float)Screen.width/(float)Screen.height;
-			
-				return aspect;
-			
+			return (float)Screen.width/(float)Screen.height;
 		}
 	}
 	

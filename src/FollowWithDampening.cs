@@ -34,7 +34,6 @@ public class FollowWithDampening : MonoBehaviour
 		Vector3 targetPos = target.position;
 		// Closes a fixed fraction of the gap each frame, so speed depends on frame rate: 0.1 moves
 		// 10% closer, 1 snaps, 0 never moves.
-		Vector3 newPos = Vector3.Lerp( pos, targetPos, dampening );
-		_trans.position = newPos;
+		_trans.position = Vector3.Lerp( pos, targetPos, dampening );
 	}
 }

@@ -27,8 +27,7 @@ public class LineCollider : MonoBehaviour {
     void Start() {
         // An unset point1 falls back to the player; point2 has no fallback.
         if (point1 == null) {
-            GameObject player = GameObject.FindGameObjectWithTag("Player");
-            point1 = player;
+            point1 = GameObject.FindGameObjectWithTag("Player");
         }
     }
 

@@ -104,13 +104,10 @@ public class PlayerControl : MonoBehaviour
         Quaternion accelAxis = new Quaternion(-axis.x, -axis.y, -axis.z, 0);
         // Multiplying pure quaternions combines the calibration axis with world -Z. Input is later
         // multiplied by this to map the tilt into the arena plane.
-        Quaternion worldAxis = accelAxis * new Quaternion(0, 0, -1, 0);
+        _axis = accelAxis * new Quaternion(0, 0, -1, 0);
 
-        _axis = worldAxis;
-        Vector3 axisX = new Vector3(1, 0, 0);
-        Vector3 axisY = new Vector3(0, 1, 0);
-        _planeAxisX = axisX;
-        _planeAxisY = axisY;
+        _planeAxisX = new Vector3(1, 0, 0);
+        _planeAxisY = new Vector3(0, 1, 0);
     }
 
     void OnDrawGizmos()
@@ -403,7 +400,7 @@ public class PlayerControl : MonoBehaviour
                     if (_endGameTarget.Hit30PercentBullseye(this.gameObject))
                     {
                         // got an award
-                        AwardListener.UnlockAward(30 );
+                        AwardListener.UnlockAward(AwardType.ThirtyPercentBullseye);
                     }
                 }
 
@@ -528,7 +525,7 @@ public class PlayerControl : MonoBehaviour
     /// </summary>
     float GetCrashTime()
     {
-        float d = (float)_revives;
+        float d = _revives;
 
         if (d == 0)
         {

@@ -87,13 +87,10 @@ public class PlayerControlForCalibration : MonoBehaviour
 
         //BASE AXIS is ( -.63, 0, .92)
         Quaternion accelAxis = new Quaternion(-axis.x, -axis.y, -axis.z, 0);
-        Quaternion worldAxis = accelAxis * new Quaternion(0, 0, -1, 0);
+        _axis = accelAxis * new Quaternion(0, 0, -1, 0);
 
-        _axis = worldAxis;
-        Vector3 axisX = new Vector3(1, 0, 0);
-        Vector3 axisY = new Vector3(0, 1, 0);
-        _planeAxisX = axisX;
-        _planeAxisY = axisY;
+        _planeAxisX = new Vector3(1, 0, 0);
+        _planeAxisY = new Vector3(0, 1, 0);
     }
 
     void OnDrawGizmos()

@@ -69,11 +69,11 @@ public class ScorePopOutCombiner : MonoBehaviour {
 	
 	void SetPointValue(string value){
 		tk2dTextMesh text = gameObject.GetComponent<tk2dTextMesh>();
-		text.text = value.ToString();
+		text.text = value;
 		
 		tk2dTextMesh[] meshes = gameObject.GetComponentsInChildren<tk2dTextMesh>();
 		foreach(tk2dTextMesh mesh in meshes){
-			mesh.text = value.ToString();	
+			mesh.text = value;	
 			mesh.Commit();
 		}
 			

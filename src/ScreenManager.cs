@@ -265,9 +265,7 @@ public class ScreenManager : MonoBehaviour
 		
 		if(obj)
 		{
-			GameObject menuParent = GameObject.Instantiate(obj) as GameObject;
-			
-			return menuParent;
+			return GameObject.Instantiate(obj) as GameObject;
 		}
 		
 		return null;
@@ -281,9 +279,7 @@ public class ScreenManager : MonoBehaviour
 		
 		if(obj)
 		{
-			GameObject menuParent = GameObject.Instantiate(obj) as GameObject;
-			
-			return menuParent;
+			return GameObject.Instantiate(obj) as GameObject;
 		}
 		
 		return null;
