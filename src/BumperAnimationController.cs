@@ -1,11 +1,5 @@
 using UnityEngine;
 
-/*
-BumperAnimationController
-status: QA Completed
-
-*/
-
 public class BumperAnimationController : MonoBehaviour {
 
 	public BounceDirection bounceDirection;
